@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Any trigger contact collects it, not only the player's.
+/// </summary>
+[RequireComponent(typeof(Collider2D))]
+[RequireComponent(typeof(SpriteRenderer))]
+public class Collectible : MonoBehaviour
+{
+    public int trashValue = 1;
+
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+        FindObjectOfType<Collectibles>().AddTrash(trashValue);
+        // The entering object must carry AudioOnPickup.
+        collision.gameObject.GetComponent<AudioOnPickup>().PlayTrashPickupAudio();
+        Destroy(this.gameObject);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class JumpTablet : MonoBehaviour
+{
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class PlayAudioSource : MonoBehaviour
+{
+    public void PlaySelf()
+    {
+        // Needs an AudioSource on the same object.
+        GetComponent<AudioSource>().Play();
+    }
+}
