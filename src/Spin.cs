@@ -13,9 +13,8 @@ public class Spin : MonoBehaviour
     void Update()
     {
         timeRemaining -= Time.deltaTime;
-        // Starts at zero, below maxTime, so the direction flips on every frame, not once per
-        // maxTime.
-        if (timeRemaining < maxTime)
+        // The direction flips each time the timer runs out, so each way lasts maxTime.
+        if (timeRemaining < 0)
         {
             isSpinningCW = !isSpinningCW;
             timeRemaining = maxTime;
@@ -24,14 +23,13 @@ public class Spin : MonoBehaviour
         if (isSpinningCW)
         {
             float rotationSpeed = spinRate * Time.deltaTime;
-            // Quaternion components are not angles, so the existing rotation is mostly lost and
-            // each frame sets only a small z angle.
-            transform.rotation = Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z + rotationSpeed);
+            // Turns from the current angles, so the turn adds up over the frames.
+            transform.rotation = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z + rotationSpeed);
         }
         else
         {
             float rotationSpeed = spinRate * Time.deltaTime;
-            transform.rotation = Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z - rotationSpeed);
+            transform.rotation = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z - rotationSpeed);
         }
 
     }
