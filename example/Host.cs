@@ -46,6 +46,18 @@ public class Host
     /// </summary>
     public string Do(string command)
     {
+        try
+        {
+            return Execute(command);
+        }
+        catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+        {
+            return "cannot read: " + command;
+        }
+    }
+
+    string Execute(string command)
+    {
         string[] words = command.Trim().Split(' ', 2);
         string[] args = words.Length > 1 ? words[1].Split(' ') : new string[0];
         float Number(int i) => float.Parse(args[i], CultureInfo.InvariantCulture);
@@ -57,9 +69,10 @@ public class Host
             case "hold":
             case "press":
                 KeyCode key = Enum.Parse<KeyCode>(args[0].ToUpperInvariant());
+                float seconds = words[0] == "hold" ? Number(1) : Engine.frameSeconds;
                 Engine.keysDown.Add(key);
                 Engine.keysHeld.Add(key);
-                Run(words[0] == "hold" ? Number(1) : Engine.frameSeconds);
+                Run(seconds);
                 Engine.keysHeld.Remove(key);
                 break;
             case "click":

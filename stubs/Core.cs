@@ -162,7 +162,7 @@ namespace UnityEngine
         internal bool onEnabled;
         internal bool started;
 
-        internal bool IsOn => enabled && gameObject.activeInHierarchy;
+        internal bool IsOn => enabled && gameObject.activeInHierarchy && !destroyed;
     }
 
     public class Transform : Component

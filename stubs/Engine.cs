@@ -72,23 +72,15 @@ namespace UnityEngine
         {
             Time.deltaTime = frameSeconds * Time.timeScale;
             time += Time.deltaTime;
-            foreach (MonoBehaviour script in Scripts().Where(s => s.IsOn && !s.started))
+            foreach (MonoBehaviour script in Scripts())
             {
-                if (script.IsOn && !script.started)
-                {
-                    script.started = true;
-                    Send(script, "Start");
-                }
+                StartIfDue(script);
             }
             foreach (MonoBehaviour script in Scripts())
             {
-                if (script.IsOn && !script.IsDestroyed)
+                StartIfDue(script);
+                if (script.IsOn)
                 {
-                    if (!script.started)
-                    {
-                        script.started = true;
-                        Send(script, "Start");
-                    }
                     Send(script, "Update");
                 }
             }
@@ -253,6 +245,15 @@ namespace UnityEngine
             foreach (GameObject o in objects.Skip(first).Where(o => o.transform.parent == null).ToArray())
             {
                 Refresh(o);
+            }
+        }
+
+        static void StartIfDue(MonoBehaviour script)
+        {
+            if (script.IsOn && !script.started)
+            {
+                script.started = true;
+                Send(script, "Start");
             }
         }
 

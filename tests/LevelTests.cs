@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Cinemachine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -118,7 +117,7 @@ public class LevelTests
         Assert.Equal(Patrol.EnemyState.Chasing, Game.Get<Patrol>("Sleeper").state);
         Assert.True(Game.Get<SpriteRenderer>("Exclamation").enabled);
         host.Do("wait 1.1");
-        Assert.False(Object.FindObjectsOfType<ExclamationAnim>().Any(e => e.GetComponent<SpriteRenderer>().enabled));
+        Assert.DoesNotContain(Object.FindObjectsOfType<ExclamationAnim>(), e => e.GetComponent<SpriteRenderer>().enabled);
     }
 
     [Fact]
