@@ -334,12 +334,11 @@ public class LevelTests
         Host host = Game.Start();
         host.Do("click Play");
         Game.FinishLevel(host);
-        host.Do("click NextLevel");
-        host.Do("wait 1.6");
-        Game.FinishLevel(host);
-        host.Do("click NextLevel");
-        host.Do("wait 1.6");
-        Game.FinishLevel(host);
+        for (int level = 2; level <= 3; level++)
+        {
+            Game.Play(host, "click NextLevel", "wait 1.6");
+            Game.FinishLevel(host);
+        }
         Assert.False(Game.Shown("LevelCompleteScreen"));
         Assert.Equal("6/9", Game.Text("GC_TrashText"));
         Assert.Equal("6/9", Game.Text("GC_BabyText"));
