@@ -273,11 +273,11 @@ namespace UnityEngine
                 && Math.Abs(gap.y) < (a.size.y + b.size.y) / 2;
         }
 
-        static bool IsLive(Collider2D c) => c && c.enabled && c.gameObject.activeInHierarchy && objects.Contains(c.gameObject);
+        static bool IsLive(Collider2D c) => c && c.enabled && c.gameObject.activeInHierarchy;
 
         static void UpdateContacts()
         {
-            Collider2D[] colliders = Find<Collider2D>().Where(c => c.enabled).ToArray();
+            Collider2D[] colliders = Find<Collider2D>().ToArray();
             List<(Collider2D a, Collider2D b)> now = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Length; i++)
             {
