@@ -12,8 +12,12 @@ public class Collectible : MonoBehaviour
     void OnTriggerEnter2D(Collider2D collision)
     {
         FindObjectOfType<Collectibles>().AddTrash(trashValue);
-        // The entering object must carry AudioOnPickup.
-        collision.gameObject.GetComponent<AudioOnPickup>().PlayTrashPickupAudio();
+        // The pickup sound plays when the entering object carries AudioOnPickup.
+        AudioOnPickup pickupAudio = collision.gameObject.GetComponent<AudioOnPickup>();
+        if (pickupAudio)
+        {
+            pickupAudio.PlayTrashPickupAudio();
+        }
         Destroy(this.gameObject);
     }
 }

@@ -52,9 +52,8 @@ public class Dumpster : MonoBehaviour
             pennySingleMom.HideBabies();
         }
 
-        // Once the timer passes zero this stays true on later frames too, so EndLevel and the
-        // audio repeat every frame after that.
-        if (pennyAnimator.GetFloat("endLevelTimer") <= 0 && pennyAnimator.GetBool("isJumping"))
+        // Once the timer passes zero the level ends, once: levelComplete stays set after that.
+        if (pennyAnimator.GetFloat("endLevelTimer") <= 0 && pennyAnimator.GetBool("isJumping") && !levelComplete)
         {
             EndLevel();
 

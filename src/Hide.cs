@@ -101,8 +101,7 @@ public class Hide : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns any box closer than hideRange, not the closest one, because minDist is never lowered
-    /// inside the loop; null when none is in range.
+    /// Returns the closest box within hideRange; null when none is in range.
     /// </summary>
     public Box GetNearestBoxInRange()
     {
@@ -119,6 +118,7 @@ public class Hide : MonoBehaviour
             if (dist < minDist)
             {
                 nearestBox = box;
+                minDist = dist;
             }
         }
 

@@ -107,7 +107,7 @@ public class Move : MonoBehaviour
             moveDirection = MoveNormally();
 
             //move sound
-            if (walkAudio && !walkAudio.isPlaying && moveDirection.x > 1)
+            if (walkAudio && !walkAudio.isPlaying && moveDirection.x != 0)
             {
                 walkAudio.Play();
             }
@@ -117,7 +117,7 @@ public class Move : MonoBehaviour
             moveDirection = Climb();
 
             //climb sound
-            if (climbAudio && !climbAudio.isPlaying && moveDirection.magnitude > 1 && !playerHide.isHiding)
+            if (climbAudio && !climbAudio.isPlaying && moveDirection.magnitude > 0 && !playerHide.isHiding)
             {
                 climbAudio.Play();
             }

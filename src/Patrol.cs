@@ -163,8 +163,8 @@ public class Patrol : MonoBehaviour
     private void CheckIfFalling()
     {
         float fallingSpeed = GetComponent<Rigidbody2D>().velocity.y;
-        // Compares raw y velocity, so only upward speed above the threshold sets isFalling.
-        if (fallingSpeed > fallingThreshold)
+        // Downward speed above the threshold sets isFalling.
+        if (fallingSpeed < -fallingThreshold)
         {
             myAnimator.SetBool("isFalling", true);
         }
@@ -177,13 +177,6 @@ public class Patrol : MonoBehaviour
         if (!pennySpawn)
         {
             pennySpawn = FindObjectOfType<SpawnAtCheckpoint>();
-        }
-
-        // Stops horizontal motion while the player dies, but the state logic below still runs and
-        // may set velocity again.
-        if (pennySpawn && pennySpawn.isDying)
-        {
-            StopMoving();
         }
 
         switch (state)
@@ -217,6 +210,12 @@ public class Patrol : MonoBehaviour
                 timeInCurrentState = 0.0f;
                 break;
         };
+
+        // Stops horizontal motion while the player dies, after the state logic has set velocity.
+        if (pennySpawn && pennySpawn.isDying)
+        {
+            StopMoving();
+        }
 
         // Runs after the state switch so animator flags match the state this frame ended in.
         SetAnimatorStates();

@@ -114,10 +114,9 @@ public class PlaySplashScreenOnStart : MonoBehaviour
             // Hide splash screens already played on refresh
             if (hasPlayedDradaNorSplash)
             {
-                // Also switches off the second splash while it is playing, since
-                // hasPlayedDradaNorSplash is already true by then.
+                // The second splash stays on only while it is playing.
                 solreLinSplash.SetActive(false);
-                guildhallSplash.SetActive(false);
+                guildhallSplash.SetActive(isPlayingGuildhallSplash);
             }
         }
     }

@@ -39,10 +39,14 @@ public class SpawnPoint : MonoBehaviour
     }
 
     /// <summary>
-    /// Any trigger contact sets the spawn, not only the player's.
+    /// Only the player's contact sets the spawn.
     /// </summary>
     void OnTriggerEnter2D(Collider2D collision)
     {
+        if (!collision.GetComponent<SpawnAtCheckpoint>())
+        {
+            return;
+        }
         FindObjectOfType<SpawnAtCheckpoint>().SetSpawn(this);
 
         FindObjectOfType<Collectibles>().NewCheckpointEntered();
@@ -50,7 +54,11 @@ public class SpawnPoint : MonoBehaviour
 
     void OnTriggerStay2D(Collider2D collision)
     {
-        // Set each physics step while something stays inside; nothing here clears it.
+        if (!collision.GetComponent<SpawnAtCheckpoint>())
+        {
+            return;
+        }
+        // Set each physics step while the player stays inside; nothing here clears it.
         FindObjectOfType<SpawnAtCheckpoint>().GetComponent<Animator>().SetBool("isAtCheckpoint", true);
     }
 }

@@ -8,7 +8,7 @@ public class Teleport : MonoBehaviour
     public AudioSource teleportAudio;
 
     /// <summary>
-    /// Uses any teleporter within touchTeleporterRange, not necessarily the closest.
+    /// Uses the closest teleporter within touchTeleporterRange.
     /// </summary>
     public void TakeNearestTeleporter()
     {
@@ -26,7 +26,7 @@ public class Teleport : MonoBehaviour
     }
 
     /// <summary>
-    /// minDist is never lowered, so the last teleporter found in range wins.
+    /// minDist drops to each closer teleporter found, so the nearest in range wins.
     /// </summary>
     public Teleporter GetNearestTeleporterInRange()
     {
@@ -43,6 +43,7 @@ public class Teleport : MonoBehaviour
             if (dist < minDist)
             {
                 nearestTeleporter = tp;
+                minDist = dist;
             }
         }
 

@@ -32,43 +32,43 @@ public class UIState : MonoBehaviour
     }
 
     /// <summary>
-    /// Looks menus up by exact scene object name. GameObject.Find only returns active objects, so
-    /// each menu must be active when Start runs or it stays null.
+    /// Keeps the menus set in the inspector and looks the others up by exact scene object name.
+    /// GameObject.Find only returns active objects, so each of those must be active when Start runs.
     /// </summary>
     private void FindMenus()
     {
         //Find menus
-        mainMenu = GameObject.Find("UI_MainMenu");
+        mainMenu = mainMenu ? mainMenu : GameObject.Find("UI_MainMenu");
         if (!mainMenu)
         {
             Debug.LogError("Main menu not found");
         }
 
-        levelSelectMenu = GameObject.Find("UI_LevelSelect");
+        levelSelectMenu = levelSelectMenu ? levelSelectMenu : GameObject.Find("UI_LevelSelect");
         if (!levelSelectMenu)
         {
             Debug.LogError("levelSelectMenu not found");
         }
 
-        optionsMenu = GameObject.Find("UI_OptionsMenu");
+        optionsMenu = optionsMenu ? optionsMenu : GameObject.Find("UI_OptionsMenu");
         if (!optionsMenu)
         {
             Debug.LogError("optionsMenu not found");
         }
 
-        playingUI = GameObject.Find("UI_Playing");
+        playingUI = playingUI ? playingUI : GameObject.Find("UI_Playing");
         if (!playingUI)
         {
             Debug.LogError("playingUI not found");
         }
 
-        pauseMenu = GameObject.Find("UI_PauseMenu");
+        pauseMenu = pauseMenu ? pauseMenu : GameObject.Find("UI_PauseMenu");
         if (!pauseMenu)
         {
             Debug.LogError("pauseMenu not found");
         }
 
-        levelCompleteMenu = GameObject.Find("UI_LevelComplete");
+        levelCompleteMenu = levelCompleteMenu ? levelCompleteMenu : GameObject.Find("UI_LevelComplete");
         if (!levelCompleteMenu)
         {
             Debug.LogError("levelCompleteMenu not found");

@@ -39,7 +39,7 @@ public class UseButton : MonoBehaviour
     void Update()
     {
         Box nearestBox = pennyHide.GetNearestBoxInRange();
-        Teleporter nearestTeleporter = pennyTel.GetNearestTeleporterInRange();
+        Teleporter nearestTeleporter = pennyTel ? pennyTel.GetNearestTeleporterInRange() : null;
 
         // Show or hide the button as appropriate
         if (!nearestBox && !nearestTeleporter && !pennyMove.IsTouchingClimbWall() || Pause.isPaused || pennySpawn.isDying)
@@ -79,8 +79,8 @@ public class UseButton : MonoBehaviour
             }
         }
 
-        // Keyboard E does the same as tapping the button, even while the button is hidden.
-        if (Input.GetKeyDown(KeyCode.E)) {
+        // Keyboard E does the same as tapping the button, so only while the button shows.
+        if (Input.GetKeyDown(KeyCode.E) && button.gameObject.activeSelf) {
             UseButtonClicked();
         }
 
@@ -109,7 +109,7 @@ public class UseButton : MonoBehaviour
                 pennyHide.JumpOutOfBox();
             }
         }
-        else if (pennyTel.GetNearestTeleporterInRange())
+        else if (pennyTel && pennyTel.GetNearestTeleporterInRange())
         {
             pennyTel.TakeNearestTeleporter();
         }

@@ -34,6 +34,7 @@ public class LevelTests
         host.Do("hold D 1");
         Assert.Equal(5f, Game.Penny.transform.position.x, 0.1f);
         Assert.True(Game.Penny.isFacingRight);
+        Assert.True(Game.Playing("walkAudio"));
         host.Do("hold A 1");
         Assert.Equal(0f, Game.Penny.transform.position.x, 0.1f);
         Assert.False(Game.Penny.isFacingRight);
@@ -98,6 +99,16 @@ public class LevelTests
         Assert.True(Game.Get<Teleporter>("TeleporterB").waterSploosh.isPlaying);
         Assert.False(Game.Get<Teleporter>("TeleporterA").waterSploosh.isPlaying);
         Assert.True(Game.Playing("teleportAudio"));
+
+        // In a level with no Teleport, E still climbs at the wall.
+        host = Game.Start();
+        Game.Click("Play");
+        Engine.Frame();
+        Object.Destroy(Game.Penny.GetComponent<Teleport>());
+        host.Do("wait 6");
+        Game.Penny.transform.position = new Vector3(26, 0, 0);
+        Game.Play(host, "wait 0.1", "press E");
+        Assert.True(Game.Penny.m_isClimbing);
     }
 
     [Fact]
@@ -158,6 +169,11 @@ public class LevelTests
         Assert.Equal(2f, sleeper.GetComponent<Rigidbody2D>().velocity.x);
         host.Do("wait 3.2");
         Assert.Equal(Patrol.EnemyState.Static, sleeper.state);
+
+        // An enemy falling faster than its threshold is falling.
+        guard.GetComponent<Rigidbody2D>().velocity = new Vector2(0, -5);
+        host.Run(Engine.frameSeconds);
+        Assert.True(guard.GetComponent<Animator>().GetBool("isFalling"));
     }
 
     [Fact]
@@ -240,6 +256,12 @@ public class LevelTests
         Assert.Equal("1 / 3", Game.Text("BabiesText"));
         Assert.True(Game.Get<SpriteRenderer>("BabyPickup3").enabled);
         Assert.False(Game.Get<SpriteRenderer>("BabyPickup1").enabled);
+
+        // An enemy that reaches a checkpoint does not make it hers.
+        Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("Enemy"), LayerMask.NameToLayer("Pickup"), false);
+        Game.Find("Sleeper").transform.position = new Vector3(0, 0, 0);
+        host.Do("wait 0.1");
+        Assert.Equal("Checkpoint2", spawn.currentCheckpoint.name);
     }
 
     [Fact]
@@ -250,6 +272,12 @@ public class LevelTests
         Assert.False(Game.Shown("Trash1"));
         Assert.True(Game.Playing("pickupTrashAudio"));
         Assert.Equal("1 / 3", Game.Text("TrashText"));
+
+        // Trash met by an enemy, which has no pickup sound, goes too.
+        Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("Enemy"), LayerMask.NameToLayer("Pickup"), false);
+        Game.Find("Sleeper").transform.position = new Vector3(24, 0, 0);
+        host.Do("wait 0.1");
+        Assert.False(Game.Shown("Trash2"));
     }
 
     [Fact]
@@ -347,15 +375,16 @@ public class LevelTests
         Assert.All(shown, icon => Assert.True(Game.Shown(icon)));
         Assert.All(hidden, icon => Assert.False(Game.Shown(icon)));
         Assert.True(Game.Playing("gameCompleteAudio"));
+        Game.Get<AudioSource>("gameCompleteAudio").Stop();
+        host.Do("wait 0.1");
+        Assert.False(Game.Playing("gameCompleteAudio"));
 
         // Trash shares: above 0.33, above 0.66, and all of it.
-        // The dumpster records level 3 from its Collectibles each frame.
         TotalProgressTracker progress = Object.FindObjectOfType<TotalProgressTracker>();
-        Collectibles level3 = Object.FindObjectOfType<Collectibles>();
-        (progress.trashCollected[0], progress.trashCollected[1], level3.trashCollected) = (1, 1, 1);
+        progress.trashCollected = new[] { 1, 1, 1 };
         host.Do("wait 0.1");
         Assert.True(Game.Shown("trash33") && !Game.Shown("trash66"));
-        (progress.trashCollected[0], progress.trashCollected[1], level3.trashCollected) = (3, 3, 3);
+        progress.trashCollected = new[] { 3, 3, 3 };
         host.Do("wait 0.1");
         Assert.True(Game.Shown("trash66") && Game.Shown("trash100"));
 

@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -62,7 +63,11 @@ public class RuleTests
         {
             new GameObject(name);
         }
+        // A menu set in the inspector is kept though it is inactive at the start.
+        GameObject levelSelect = GameObject.Find("UI_LevelSelect");
+        levelSelect.SetActive(false);
         UIState state = new GameObject("UIState").AddComponent<UIState>();
+        typeof(UIState).GetField("levelSelectMenu", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(state, levelSelect);
         state.currentUI = UIState.GameUIState.Options;
         state.isPlaying = true;
         Engine.Frame();
@@ -72,5 +77,9 @@ public class RuleTests
         state.isPlaying = false;
         Engine.Frame();
         Assert.Equal(new[] { "UI_PauseMenu" }, System.Array.FindAll(names, Game.Shown));
+
+        state.currentUI = UIState.GameUIState.LevelSelect;
+        Engine.Frame();
+        Assert.Equal(new[] { "UI_LevelSelect" }, System.Array.FindAll(names, Game.Shown));
     }
 }
