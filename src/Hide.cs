@@ -112,8 +112,8 @@ public class Hide : MonoBehaviour
         foreach (Box box in boxes)
         {
             Vector3 boxPos = box.transform.position;
-            Vector3 toyPos = transform.position;
-            float dist = (boxPos - toyPos).magnitude;
+            Vector3 pennyPos = transform.position;
+            float dist = (boxPos - pennyPos).magnitude;
 
             if (dist < minDist)
             {

@@ -76,11 +76,11 @@ public class Hiss : MonoBehaviour
         foreach (Enemy enemy in enemies)
         {
             Vector3 enemyPos = enemy.transform.position;
-            Vector3 toyPos = transform.position;
-            float deltaX = Mathf.Abs(enemyPos.x - toyPos.x);
-            bool inRange = Mathf.Abs(enemyPos.y - toyPos.y) < hissHeight;
+            Vector3 pennyPos = transform.position;
+            float deltaX = Mathf.Abs(enemyPos.x - pennyPos.x);
+            bool inRange = Mathf.Abs(enemyPos.y - pennyPos.y) < hissHeight;
 
-            if (enemyPos.x < toyPos.x && inRange && deltaX < minDist)
+            if (enemyPos.x < pennyPos.x && inRange && deltaX < minDist)
             {
                 minDist = deltaX;
                 nearestEnemy = enemy;
@@ -125,11 +125,11 @@ public class Hiss : MonoBehaviour
         foreach (Patrol enemy in enemies)
         {
             Vector3 enemyPos = enemy.transform.position;
-            Vector3 toyPos = transform.position;
-            float deltaX = Mathf.Abs(enemyPos.x - toyPos.x);
-            bool inRange = Mathf.Abs(enemyPos.y - toyPos.y) < hissHeight;
+            Vector3 pennyPos = transform.position;
+            float deltaX = Mathf.Abs(enemyPos.x - pennyPos.x);
+            bool inRange = Mathf.Abs(enemyPos.y - pennyPos.y) < hissHeight;
 
-            if (enemyPos.x > toyPos.x && inRange && deltaX < minDist)
+            if (enemyPos.x > pennyPos.x && inRange && deltaX < minDist)
             {
                 minDist = deltaX;
                 nearestEnemy = enemy;

@@ -37,8 +37,8 @@ public class Teleport : MonoBehaviour
         foreach (Teleporter tp in teleporters)
         {
             Vector3 tpPos = tp.transform.position;
-            Vector3 toyPos = transform.position;
-            float dist = (tpPos - toyPos).magnitude;
+            Vector3 pennyPos = transform.position;
+            float dist = (tpPos - pennyPos).magnitude;
 
             if (dist < minDist)
             {
