@@ -19,7 +19,7 @@ public class CompleteLevel : MonoBehaviour
     /// Build index of the scene waiting to load, or -1 when nothing is pending; Update only counts
     /// down while it is above 0.
     /// </summary>
-    int isLoadingLevel = -1;
+    int pendingLevel = -1;
     float loadingTimeRemaining;
     /// <summary>
     /// Seconds the loading screen stays up before the next scene loads, so the hint can be read.
@@ -67,22 +67,22 @@ public class CompleteLevel : MonoBehaviour
 
     private void Update()
     {
-        if (isLoadingLevel > 0)
+        if (pendingLevel > 0)
         {
             loadingTimeRemaining -= Time.deltaTime;
             if (loadingTimeRemaining < 0.0f)
             {
-                // Copied before the reset because isLoadingLevel becomes -1, which stops the
+                // Copied before the reset because pendingLevel becomes -1, which stops the
                 // countdown from loading the scene again next frame.
-                int levelToLoad = isLoadingLevel;
-                isLoadingLevel = -1;
+                int levelToLoad = pendingLevel;
+                pendingLevel = -1;
                 SceneManager.LoadScene(levelToLoad);
             }
 
-            // On the frame the scene loads, isLoadingLevel is already -1, so no hint is written;
+            // On the frame the scene loads, pendingLevel is already -1, so no hint is written;
             // otherwise the hint is picked from the target build index, e.g. index 2 when leaving
             // scene 1.
-            switch (isLoadingLevel)
+            switch (pendingLevel)
             {
                 case 1:
                     loadingScreenHintText.text = "Opossum carry their babies on their backs!";
@@ -125,7 +125,7 @@ public class CompleteLevel : MonoBehaviour
         loadingTimeRemaining = maxLoadTime;
         // The next level is the next build index, e.g. 1 -> 2; the scene itself loads in Update
         // after maxLoadTime.
-        isLoadingLevel = SceneManager.GetActiveScene().buildIndex + 1;
+        pendingLevel = SceneManager.GetActiveScene().buildIndex + 1;
     }
 
     public void MainMenu()

@@ -16,7 +16,7 @@ public class LevelSelect : MonoBehaviour
     /// A value of -1 means no load is pending. Update counts down only while this is above 0, so
     /// scene 0 is never loaded this way.
     /// </summary>
-    int isLoadingLevel = -1;
+    int pendingLevel = -1;
 
     float maxLoadTime;
 
@@ -33,24 +33,24 @@ public class LevelSelect : MonoBehaviour
     void Update()
     {
         //check to see if the level needs to be loaded after a delay
-        if (isLoadingLevel > 0)
+        if (pendingLevel > 0)
         {
             loadingTimeRemaining -= Time.deltaTime;
             if (loadingTimeRemaining < 0)
             {
-                int levelToLoad = isLoadingLevel;
+                int levelToLoad = pendingLevel;
                 // Cleared before LoadScene so the load fires only once, even if Update runs again
                 // first.
-                isLoadingLevel = -1;
+                pendingLevel = -1;
                 SceneManager.LoadScene(levelToLoad);
             }
 
             // The hint is picked each frame from the pending level.
-            if (isLoadingLevel == 1)
+            if (pendingLevel == 1)
                 loadingScreenHintText.text = "Opossum carry their babies on their backs!";
-            if (isLoadingLevel == 2)
+            if (pendingLevel == 2)
                 loadingScreenHintText.text = "Opossum are great climbers!";
-            if (isLoadingLevel == 3)
+            if (pendingLevel == 3)
                 loadingScreenHintText.text = "This opossum is named Penny.";
         }
 
@@ -91,7 +91,7 @@ public class LevelSelect : MonoBehaviour
     {
         GameObject.FindObjectOfType<MainMenuUIState>().loadingScreen.SetActive(true);
         loadingTimeRemaining = maxLoadTime;
-        isLoadingLevel = level;
+        pendingLevel = level;
     }
 
      public void BackButton()
