@@ -296,9 +296,9 @@ public class Move : MonoBehaviour
         m_isClimbing = !m_isClimbing;
     }
 
-    public void SetTouchingClimbWall(bool isTouchingCLimbWall)
+    public void SetTouchingClimbWall(bool isTouchingClimbWall)
     {
-        m_isTouchingClimbWall = isTouchingCLimbWall;
+        m_isTouchingClimbWall = isTouchingClimbWall;
     }
 
     public bool IsTouchingClimbWall()

@@ -76,10 +76,10 @@ public class SpawnAtCheckpoint : MonoBehaviour
         EnemyTracker tracker = FindObjectOfType<EnemyTracker>();
         tracker.RespawnAllEnemies();
         Spawn();
-        Hide penyHide = GetComponent<Hide>();
+        Hide pennyHide = GetComponent<Hide>();
         GetComponent<Collider2D>().enabled = true;
         GetComponent<Rigidbody2D>().gravityScale = 1;
-        penyHide.isHiding = false;
+        pennyHide.isHiding = false;
         GetComponent<Animator>().SetTrigger("Revive");
     }
 
