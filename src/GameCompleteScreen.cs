@@ -118,7 +118,7 @@ public class GameCompleteScreen : MonoBehaviour
         trash66.SetActive(false);
         trash100.SetActive(false);
         // Fraction of all trash collected, e.g. 20/30 = 0.667 shows trash33 and trash66.
-        float trashAmount = ((float)totalProgress.GetTrashCollected() / (float)totalProgress.GetTotalTrash());
+        float trashAmount = (float)totalProgress.GetTrashCollected() / totalProgress.GetTotalTrash();
         if(trashAmount > 0.33f)
         {
             trash33.SetActive(true);

@@ -24,8 +24,7 @@ public class ScrollCredits : MonoBehaviour
 
     public void BeginCreditsScroll()
     {
-        var animation = (GetComponent<Animator>());
         // Requires an Animator with a state named "ScrollingAnim".
-        animation.Play("ScrollingAnim");
+        GetComponent<Animator>().Play("ScrollingAnim");
     }
 }
