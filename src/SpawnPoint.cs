@@ -43,22 +43,24 @@ public class SpawnPoint : MonoBehaviour
     /// </summary>
     void OnTriggerEnter2D(Collider2D collision)
     {
-        if (!collision.GetComponent<SpawnAtCheckpoint>())
+        SpawnAtCheckpoint spawn = collision.GetComponent<SpawnAtCheckpoint>();
+        if (!spawn)
         {
             return;
         }
-        FindObjectOfType<SpawnAtCheckpoint>().SetSpawn(this);
+        spawn.SetSpawn(this);
 
         FindObjectOfType<Collectibles>().NewCheckpointEntered();
     }
 
     void OnTriggerStay2D(Collider2D collision)
     {
-        if (!collision.GetComponent<SpawnAtCheckpoint>())
+        SpawnAtCheckpoint spawn = collision.GetComponent<SpawnAtCheckpoint>();
+        if (!spawn)
         {
             return;
         }
         // Set each physics step while the player stays inside; nothing here clears it.
-        FindObjectOfType<SpawnAtCheckpoint>().GetComponent<Animator>().SetBool("isAtCheckpoint", true);
+        spawn.GetComponent<Animator>().SetBool("isAtCheckpoint", true);
     }
 }
